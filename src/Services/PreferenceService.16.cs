@@ -1,0 +1,21 @@
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using System.Runtime.CompilerServices;
+using CommunityToolkit.Mvvm.ComponentModel;
+using Cogwheel;
+
+namespace Yosu.Services;
+
+[INotifyPropertyChanged]
+public partial class PreferenceService : SettingsBase 
+{
+    [JsonSerializable(typeof(PreferenceService))]
+    [JsonSerializable(typeof(YoutubeExplode.Videos.Video))]
+    [JsonSerializable(typeof(SpotifyExplode.Tracks.Track), TypeInfoPropertyName = "SpotifyTrack")]
+    [JsonSerializable(typeof(SpotifyExplode.Search.TrackSearchResult), TypeInfoPropertyName = "SpotifyTrackSearchResult")]
+    [JsonSerializable(typeof(SoundCloudExplode.Tracks.Track), TypeInfoPropertyName = "SoundCloudTrack")]
+    [JsonSerializable(typeof(SoundCloudExplode.Search.TrackSearchResult), TypeInfoPropertyName = "SoundCloudTrackSearchResult")]
+    private partial class SerializerContext : JsonSerializerContext
+    {
+    }
+}

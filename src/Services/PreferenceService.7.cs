@@ -1,0 +1,19 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using Cogwheel;
+using YoutubeExplode.Videos;
+
+namespace Yosu.Services;
+
+[INotifyPropertyChanged]
+public partial class PreferenceService : SettingsBase
+{
+    [JsonSerializable(typeof(PreferenceService))]
+    [JsonSerializable(typeof(Video))]
+    [JsonSerializable(typeof(SpotifyExplode.Tracks.Track), TypeInfoPropertyName = "SpotifyTrack")]
+    [JsonSerializable(typeof(SpotifyExplode.Search.TrackSearchResult), TypeInfoPropertyName = "SpotifyTrackSearchResult")]
+    [JsonSerializable(typeof(SoundCloudExplode.Tracks.Track), TypeInfoPropertyName = "SoundCloudTrack")]
+    [JsonSerializable(typeof(SoundCloudExplode.Search.TrackSearchResult), TypeInfoPropertyName = "SoundCloudTrackSearchResult")]    
+    private partial class SerializerContext : JsonSerializerContext;
+}

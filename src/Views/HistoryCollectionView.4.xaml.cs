@@ -1,0 +1,22 @@
+using Yosu.Backend.Entities;
+using Yosu.ViewModels;
+
+namespace Yosu.Views;
+
+public partial class HistoryCollectionView : ContentPage
+{
+	public HistoryCollectionView(HistoryCollectionViewModel vm)
+	{
+		InitializeComponent();
+		BindingContext = vm;
+	}
+
+	private sealed partial class TrackItemTemplateLoader
+	{
+		internal object LoadDataTemplate()
+		{
+			// Each call builds a new view, so list items never share one.
+			return new SpotiyTrackItemView();
+		}
+	}
+}
