@@ -1,21 +1,14 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using Cogwheel;
 using System.Text.Json.Serialization;
+using System.ComponentModel;
 using System.Text.Json.Serialization.Metadata;
 using Yosu.Utils;
 
 namespace Yosu.Services;
 
-[INotifyPropertyChanged]
-public partial class PreferenceService : SettingsBase
+public partial class PreferenceService
 {
-    // parameterless constructor is required for serialization/deserialization
-    public PreferenceService()
-    {
-
-    }
-
-
     #region Backing fields
 
     /// <summary>
@@ -33,7 +26,7 @@ public partial class PreferenceService : SettingsBase
     public partial bool? UseAppCenterAnalytics { get; set; }
 
     [ObservableProperty]
-    [property: SettingsDefaultValue<string?>(null)]
+    [property: SettingsDefaultValue<string>(null)]
     public partial string? CountryCode { get; set; }
 
     #endregion
@@ -50,15 +43,14 @@ public partial class PreferenceService : SettingsBase
 
     #region Generic methods
 
-    protected override void OnPropertyChanged(string? propertyName)
+    private void OnPropertyChanged(object? sender, PropertyChangedEventArgs e)
     {
         // Any property whose name contains "count" in any letter case, such as a hypothetical
         // "DownloadCount", turns off persisting for that change. Every other property turns it
         // back on, so the flag only ever reflects the latest change.
-        CanPersist = !(propertyName?.ToLower().Contains("count") ?? false);
+        CanPersist = !(e.PropertyName?.ToLower().Contains("count") ?? false);
         // CanPersist is set before the base call, so the base handler sees the value for this
-        // property.
-        base.OnPropertyChanged(propertyName);
+        // property: this handler is the first one PropertyChanged has.
     }
 
 

@@ -7,8 +7,7 @@ using Video = YoutubeExplode.Videos.Video;
 
 namespace Yosu.Services;
 
-[INotifyPropertyChanged]
-public partial class PreferenceService : SettingsBase
+public partial class PreferenceService
 {
     [JsonSerializable(typeof(PreferenceService))]
     [JsonSerializable(typeof(Video))]
@@ -24,9 +23,15 @@ public partial class PreferenceService : SettingsBase
     /// Kept as a plain field with a hand-written property instead of a generated one, so the public
     /// property carries the settings value that gets stored.
     /// </summary>
+    /// <summary>
+    /// No initializer, so the theme starts as the enum's zero value.
+    /// </summary>
     private AppTheme _appTheme;
 
-    private SourceType _searchSourceType;
+    /// <summary>
+    /// Youtube is the default search source until a saved value overrides it.
+    /// </summary>
+    private SourceType _searchSourceType = SourceType.Youtube;
 
     /// <summary>
     /// Get or set application theme (light, dark).

@@ -10,8 +10,7 @@ using SpotifyTrack = SpotifyExplode.Tracks.Track;
 using SoundCloudTrack = SoundCloudExplode.Tracks.Track;
 using SoundCloudTrackSearchResult = SoundCloudExplode.Search.TrackSearchResult;
 
-[INotifyPropertyChanged]
-public partial class PreferenceService : SettingsBase
+public partial class PreferenceService
 {
     [JsonSerializable(typeof(PreferenceService))]
     [JsonSerializable(typeof(Video))]

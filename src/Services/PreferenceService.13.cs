@@ -1,22 +1,16 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using Berry.Maui.Storage;
 using Cogwheel;
-using CommunityToolkit.Maui.Extensions;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Gress;
 using Microsoft.Extensions.DependencyInjection;
-using SkiaSharp;
-using SkiaSharp.Views.Maui;
 using SoundCloudExplode.Tracks;
-using SpotifyExplode.Categories;
 using SpotifyExplode.Tracks;
 using YoutubeExplode.Videos;
 
 namespace Yosu.Services;
 
-[INotifyPropertyChanged]
-public partial class PreferenceService : SettingsBase
+public partial class PreferenceService
 {
     // SourceGen presets
     [JsonSerializable(typeof(PreferenceService))]
@@ -98,4 +92,10 @@ public partial class PreferenceService : SettingsBase
     /// </summary>
     [ObservableProperty]
     public partial Color TransitionalColor { get; set; } = Microsoft.Maui.Graphics.Colors.Green;
+
+    /// <summary>
+    /// The download history.
+    /// </summary>
+    [ObservableProperty]
+    public partial List<Yosu.Models.HistoryEntry> History { get; set; } = [];
 }

@@ -4,17 +4,13 @@ using Cogwheel;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices.Sensors;
-using Octokit;
 using Yosu.Enums;
 using Yosu.Models;
-using Yosu.Services.Resources;
 using Yosu.ViewModels.Components;
-using Yosu.ViewModels.Fragments;
 
 namespace Yosu.Services;
 
-[INotifyPropertyChanged]
-public partial class PreferenceService : SettingsBase
+public partial class PreferenceService
 {
     #region Variables
     [UnconfiguredStoredProperty(SettingsUpdateType.Delayed)]

@@ -3,12 +3,10 @@ using Cogwheel;
 using SpotifyExplode.Search;
 using SpotifyExplode.Tracks;
 using System.Text.Json.Serialization;
-using Yosu.Services.Data;
 using YoutubeExplode.Videos;
 
 namespace Yosu.Services;
-[INotifyPropertyChanged]
-public partial class PreferenceService : SettingsBase
+public partial class PreferenceService
 {
     /// <summary>
     /// Static, so subscribers stay referenced for the app's lifetime unless they unsubscribe. The

@@ -6,8 +6,7 @@ using Cogwheel;
 
 namespace Yosu.Services;
 
-[INotifyPropertyChanged]
-public partial class PreferenceService : SettingsBase 
+public partial class PreferenceService 
 {
     [JsonSerializable(typeof(PreferenceService))]
     [JsonSerializable(typeof(YoutubeExplode.Videos.Video))]

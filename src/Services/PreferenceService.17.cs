@@ -1,11 +1,10 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using Cogwheel;
 using System.Text.Json.Serialization;
-using Yosu.Helpers;
 
 namespace Yosu.Services
 {
-    public partial class PreferenceService : SettingsBase
+    public partial class PreferenceService
     {
         [JsonSerializable(typeof(PreferenceService))]
         [JsonSerializable(typeof(YoutubeExplode.Videos.Video))]

@@ -13,22 +13,17 @@ using SpotifyExplode.Search;
 
 using SoundCloudExplode.Search;
 using SoundCloudExplode.Tracks;
-using SpotifyExplode.Playlists;
 using SoundCloudExplode.Users;
 using Gress;
 using Yosu.Services;
-using Yosu.Extensions;
 using System.Text.Json.Serialization;
 using System.Text.Json;
 using YoutubeExplode.Playlists;
-using SoundCloudExplode.Playlists;
-using Yosu.Extensions.Interfaces;
 using Yosu.Enums;
 
 namespace Yosu.Services
 {
-    [INotifyPropertyChanged]
-    public partial class PreferenceService : SettingsBase
+    public partial class PreferenceService
     {
         [JsonSerializable(typeof(PreferenceService))]
         [JsonSerializable(typeof(YoutubeExplode.Videos.Video))]

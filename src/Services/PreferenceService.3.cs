@@ -4,13 +4,11 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Text.Json.Serialization.Metadata;
 using YoutubeExplode.Videos;
-using Yosu.Common;
 using Yosu.Models;
 
 namespace Yosu.Services;
 
-[INotifyPropertyChanged]
-public partial class PreferenceService : SettingsBase
+public partial class PreferenceService
 {
     [JsonSerializable(typeof(PreferenceService))]
     [JsonSerializable(typeof(Video))]

@@ -10,8 +10,7 @@ using YoutubeExplode.Common;
 
 namespace Yosu.Services;
 
-[INotifyPropertyChanged]
-public partial class PreferenceService : SettingsBase, INotifyPropertyChanged
+public partial class PreferenceService
 {
     [JsonSerializable(typeof(PreferenceService))]
 

@@ -5,8 +5,7 @@ using YoutubeExplode.Videos;
 
 namespace Yosu.Services;
 
-[INotifyPropertyChanged]
-public partial class PreferenceService : SettingsBase
+public partial class PreferenceService
 {
     [JsonSerializable(typeof(PreferenceService))]
     [JsonSerializable(typeof(Video))]

@@ -1,7 +1,6 @@
 using Cogwheel;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Plugin.ContextMenuContainer;
-using SoundCloudExplode.Common;
 using SpotifyExplode.Common;
 using System.ComponentModel;
 using YoutubeExplode.Videos;
@@ -13,8 +12,7 @@ using System.Transactions;
 
 namespace Yosu.Services
 {
-    [INotifyPropertyChanged]
-    public partial class PreferenceService : SettingsBase
+    public partial class PreferenceService
     {
 
         [JsonSerializable(typeof(PreferenceService))]

@@ -16,8 +16,7 @@ using YoutubeExplode.Videos;
 
 namespace Yosu.Services;
 
-[INotifyPropertyChanged]
-public partial class PreferenceService : SettingsBase, INotifyPropertyChanged {
+public partial class PreferenceService {
 	[JsonSerializable(typeof(PreferenceService))]
 	[JsonSerializable(typeof(Video))]
 	[JsonSerializable(typeof(Track), TypeInfoPropertyName = "SpotifyTrack")]

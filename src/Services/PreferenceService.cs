@@ -1,4 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
+using Yosu.Utils;
 using Cogwheel;
 using YoutubeExplode.Videos;
 using System.Text.Json.Serialization.Metadata;
@@ -20,16 +21,7 @@ public partial class PreferenceService : SettingsBase
     /// serialization goes through the source-generated context, so any new saved type must be
     /// registered there.
     /// </summary>
-    public PreferenceService() : base(Path.Combine(FileSystem.AppDataDirectory, "Preferences.json"), SerializerContext.Default) { }
-
-    /// <summary>
-    /// No initializer, so the theme starts as the enum's zero value.
-    /// </summary>
-    [ObservableProperty] AppTheme _appTheme;
-    /// <summary>
-    /// Youtube is the default search source until a saved value overrides it.
-    /// </summary>
-    [ObservableProperty] private SourceType _searchSourceType = SourceType.Youtube;
+    public PreferenceService() : base(Path.Combine(FileSystem.AppDataDirectory, "Preferences.json"), SerializerContext.Default) { this.ApplySettingsDefaultValues(); PropertyChanged += OnPropertyChanged; }
 
     [JsonSerializable(typeof(PreferenceService))]
     [JsonSerializable(typeof(Video))]

@@ -1,16 +1,3 @@
-using System.Reflection.PortableExecutable;
-using Berry.Maui;
-using Berry.Maui.Cells;
-using CommunityToolkit.Mvvm.ComponentModel;
-using Microsoft.Maui;
-using Microsoft.Maui.Controls.Xaml;
-using Yosu.Services;
-using Yosu.Services.Soundcloud;
-using Yosu.Services.Soundcloud.Data;
-using Yosu.Services.Spotify;
-using Yosu.Services.Spotify.Database;
-using Yosu.Services.Yosu;
-using Yosu.Services.Youtube;
 namespace Yosu.Views;
 public partial class HistoryCollectionView : ContentPage
 {

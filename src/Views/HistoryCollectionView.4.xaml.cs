@@ -1,16 +1,8 @@
-using Yosu.Backend.Entities;
-using Yosu.ViewModels;
 
 namespace Yosu.Views;
 
 public partial class HistoryCollectionView : ContentPage
 {
-	public HistoryCollectionView(HistoryCollectionViewModel vm)
-	{
-		InitializeComponent();
-		BindingContext = vm;
-	}
-
 	private sealed partial class TrackItemTemplateLoader
 	{
 		internal object LoadDataTemplate()

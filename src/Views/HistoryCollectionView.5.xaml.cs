@@ -1,15 +1,8 @@
-using Yosu.Core.ViewModels;
-using CommunityToolkit.Maui.Alerts;
 
 namespace Yosu.Views;
 
 public partial class HistoryCollectionView : ContentPage
 {
-	public HistoryCollectionView()
-	{
-		InitializeComponent();
-	}
-
 	private sealed class HistoryItemTemplate
 	{
 		/// <summary>

@@ -13,25 +13,11 @@ using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Layouts;
 using Plugin.ContextMenuContainer;
 
-using Yosu.Common.Utils;
-using Yosu.Common.Framework;
-using Yosu.Kernel.Komponent.Framework;
 using Yosu.ViewModels.Framework;
-using Yosu.Kernel;
-using Yosu.Kernel.Komponent;
 
-using YoutubeExplode.Videos;
-using SpotifyExplode.Albums;
-using Yosu.Spotify.Core;
-using Yosu.Soundcloud.Core;
 
-using Yosu.Views.MVVM.Models.Services.Player;
-using Yosu.Views.MVVM.Models.Services.Player.Framework;
 
 using Yosu.ViewModels;
-using Yosu.Kernel.Framework;
-using Yosu.Utils;
-using Yosu.Kernel.Komponent.Framework.Models;
 
 namespace Yosu.Views;
 
@@ -348,7 +334,39 @@ public partial class HistoryCollectionView : ContentPage
         rootLayout.Children.Add(mainGrid);
 
         Content = rootLayout;
+
+        ExportToolbarItem = menuItems[0];
+        ImportToolbarItem = menuItems[1];
+        ClearSelectedToolbarItem = menuItems[2];
+        ClearAllToolbarItem = menuItems[3];
+        SearchEntry = searchEntry;
+        SelectAllToggle = selectAllCheckBox;
+        ExportImportActivityIndicator = busyIndicator;
+        SelectionOverlayGrid = busyGrid;
+        RefreshView = refreshView;
+        CollectionView = collectionView;
+        LoadingActivityIndicator = loadingIndicator;
+        NoContentLabel = (Label)emptyGrid.Children[0];
     }
+
+    private ContextMenuItem ExportToolbarItem, ImportToolbarItem, ClearSelectedToolbarItem, ClearAllToolbarItem;
+    private Entry SearchEntry;
+    private CheckBox SelectAllToggle;
+    private ActivityIndicator ExportImportActivityIndicator, LoadingActivityIndicator;
+    private Grid SelectionOverlayGrid;
+    private RefreshView RefreshView;
+    private CollectionView CollectionView;
+    private Label NoContentLabel;
+
+    private static object LoadYoutubeVideoTemplate() => ItemTemplateFactory.Create().CreateContent();
+
+    private static object LoadSoundcloudTrackTemplate() => new TrackItemTemplateHost().LoadDataTemplate();
+
+    private static object LoadSpotifyTrackTemplate() => new TrackItemTemplateLoader().LoadDataTemplate();
+
+    private static object LoadGroupHeaderTemplate() => new HistoryItemTemplate().LoadDataTemplate();
+
+    private static object LoadGroupFooterTemplate() => new RecordCountTemplate().LoadDataTemplate();
 
     private static ContextMenuItem CreateMenuItem(string text, string commandPath)
     {

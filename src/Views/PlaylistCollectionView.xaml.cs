@@ -5,24 +5,11 @@ using Android.Content.PM;
 using static Android.Provider.Settings;
 #endif
 
-using System.Reflection.Emit;
-using System.Runtime.CompilerServices;
 
 using YoutubeExplode.Videos;
-using SpotifyExplode.Albums;
-using Yosu.Spotify.Core;
-using Yosu.Soundcloud.Core;
 
-using Yosu.Common.Utils;
-using Yosu.Common.Framework;
-using Yosu.Kernel;
-using Yosu.Views.MVVM.Models.Services.Player;
 
 using Yosu.ViewModels.Framework;
-using Yosu.Utils;
-using Yosu.Kernel.Framework;
-using Yosu.Kernel.Komponent;
-using Yosu.Views.MVVM.Models.Services.Player.Framework;
 
 namespace Yosu.Views;
 
@@ -36,4 +23,14 @@ public partial class PlaylistCollectionView : ContentPage
 	{
 		InitializeComponent();
 	}
+
+    /// <summary>
+    /// The item and parameter are set after construction, so the title is read again once the
+    /// page is placed.
+    /// </summary>
+    protected override void OnParentSet()
+    {
+        base.OnParentSet();
+        OnPropertyChanged(nameof(_playlistListItem));
+    }
 }

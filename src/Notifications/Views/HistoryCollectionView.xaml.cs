@@ -1,6 +1,6 @@
 using Microsoft.Maui.Controls;
 
-namespace Notifications.Views;
+namespace Yosu.Views;
 
 public partial class HistoryCollectionView : ContentPage
 {

@@ -1,0 +1,9 @@
+namespace Yosu.ViewModels.Components;
+
+public enum SourceType
+{
+    None,
+    Youtube,
+    Soundcloud,
+    Spotify,
+}
