@@ -158,7 +158,7 @@ public partial class HistoryCollectionView : ContentPage
         };
         searchContentGrid.Children.Add(searchImage);
 
-        var searchEntry = new Entry
+        var searchEntry = new SearchBar
         {
             HeightRequest = 45,
             Placeholder = "Search",
@@ -350,7 +350,7 @@ public partial class HistoryCollectionView : ContentPage
     }
 
     private ContextMenuItem ExportToolbarItem, ImportToolbarItem, ClearSelectedToolbarItem, ClearAllToolbarItem;
-    private Entry SearchEntry;
+    private SearchBar SearchEntry;
     private CheckBox SelectAllToggle;
     private ActivityIndicator ExportImportActivityIndicator, LoadingActivityIndicator;
     private Grid SelectionOverlayGrid;
