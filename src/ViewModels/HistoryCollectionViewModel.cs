@@ -18,12 +18,13 @@ namespace Yosu.ViewModels;
 /// The download history: entries grouped by source, newest first, shown a page at a time, with
 /// search, selection, clearing, export and import, and each entry's menu and download.
 /// </summary>
-public partial class HistoryCollectionViewModel(
-    PreferenceService preference,
-    AudioService audioService,
-    IDialogService dialogs) : BaseViewModel
+public partial class HistoryCollectionViewModel : BaseViewModel
 {
     public const int PageSize = 20;
+
+    private readonly PreferenceService preference;
+    private readonly AudioService audioService;
+    private readonly IDialogService dialogs;
 
     private readonly Dictionary<HistoryEntry, DownloadViewModel> _items = [];
     private List<DownloadViewModel> _matches = [];
@@ -58,6 +59,14 @@ public partial class HistoryCollectionViewModel(
 
     [ObservableProperty]
     public partial SelectionMode SelectionMode { get; set; } = SelectionMode.Single;
+
+    public HistoryCollectionViewModel(PreferenceService preference, AudioService audioService, IDialogService dialogs)
+    {
+        this.preference = preference;
+        this.audioService = audioService;
+        this.dialogs = dialogs;
+        Load();
+    }
 
     private IEnumerable<DownloadViewModel> Shown => Entities.SelectMany(group => group);
 

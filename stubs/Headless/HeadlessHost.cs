@@ -4,6 +4,7 @@
 // its window. Nothing is drawn; what the app opens, copies or asks is kept here to be read.
 using System.Reflection;
 using CommunityToolkit.Maui.Storage;
+using Microsoft.Maui.Controls.Internals;
 using Microsoft.Extensions.DependencyInjection;
 using Yosu;
 using Yosu.Services;
@@ -56,6 +57,7 @@ public sealed class HeadlessHost
         SetEssential(typeof(FilePicker), "SetDefault", new FilePickerStandIn(host));
         SetEssential(typeof(AppInfo), "SetCurrent", new AppInfoStandIn());
         FolderPicker.SetDefault(new FolderPickerStandIn(host));
+        DependencyService.RegisterSingleton<IFontNamedSizeService>(new FontNamedSizes());
         return host;
     }
 
@@ -119,6 +121,20 @@ public sealed class HeadlessHost
             _timer?.Dispose();
             _timer = null;
         }
+    }
+
+    // The device's sizes for named font sizes, in device-independent units.
+    private sealed class FontNamedSizes : IFontNamedSizeService
+    {
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+        {
+            NamedSize.Micro => 10,
+            NamedSize.Small or NamedSize.Caption => 12,
+            NamedSize.Medium or NamedSize.Body or NamedSize.Subtitle => 16,
+            NamedSize.Large => 20,
+            NamedSize.Title => 24,
+            _ => 14,
+        };
     }
 
     private sealed class FileSystemStandIn(string appDataDirectory) : IFileSystem
