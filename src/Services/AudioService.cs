@@ -122,7 +122,7 @@ public class AudioService(SettingsService settings, HttpClient httpClient)
         }
 
         string? lyrics = null;
-        if (settings.ShouldInjectSubtitles && settings.ShouldInjectTags)
+        if (settings.ShouldInjectSubtitles)
         {
             var captions = await _youtube.Videos.ClosedCaptions.GetManifestAsync(video.Id, cancellationToken);
             if (captions.Tracks.FirstOrDefault() is { } track)
@@ -169,15 +169,22 @@ public class AudioService(SettingsService settings, HttpClient httpClient)
         }
     }
 
+    /// <summary>
+    /// Title, artist and album when media tags are on; the captions, when there are any, as lyrics.
+    /// </summary>
     private void WriteTags(string filePath, string? title, string artist, string? album, string? lyrics)
     {
-        if (!settings.ShouldInjectTags)
+        if (!settings.ShouldInjectTags && lyrics is null)
             return;
 
         using var file = TagLib.File.Create(filePath);
-        file.Tag.Title = title;
-        file.Tag.Performers = [artist];
-        file.Tag.Album = album;
+        if (settings.ShouldInjectTags)
+        {
+            file.Tag.Title = title;
+            file.Tag.Performers = [artist];
+            file.Tag.Album = album;
+        }
+
         if (lyrics is not null)
             file.Tag.Lyrics = lyrics;
         file.Save();

@@ -51,6 +51,10 @@ public class HistoryPageTests
 
         Assert.Equal(["Youtube:2", "Soundcloud:1", "Spotify:1"], viewModel.Entities.Select(g => $"{g.Name}:{g.Count}"));
         Assert.Equal(["Never Gonna Give You Up", "Older song"], viewModel.Entities[0].Select(item => item.Title));
+        var collectionView = page.GetVisualTreeDescendants().OfType<CollectionView>().Single();
+        var (header, footer) = ((Label)collectionView.GroupHeaderTemplate.CreateContent(), (Label)collectionView.GroupFooterTemplate.CreateContent());
+        header.BindingContext = footer.BindingContext = viewModel.Entities[0];
+        Assert.Equal(("Youtube", "Total records: 2"), (header.Text, footer.Text));
 
         var labels = viewModel.Entities.SelectMany(g => g).Select(item => Realize(page, item))
             .Select(view => string.Join("|", view.GetVisualTreeDescendants().OfType<Label>().Select(l => l.Text ?? l.FormattedText?.ToString())))
