@@ -22,8 +22,6 @@ public partial class PreferenceService
     /// <summary>
     /// Kept as a plain field with a hand-written property instead of a generated one, so the public
     /// property carries the settings value that gets stored.
-    /// </summary>
-    /// <summary>
     /// No initializer, so the theme starts as the enum's zero value.
     /// </summary>
     private AppTheme _appTheme;
