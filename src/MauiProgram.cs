@@ -1,4 +1,3 @@
-using Notifications.ViewModels;
 using Yosu.Services;
 using Yosu.ViewModels;
 using Yosu.ViewModels.Settings;
@@ -26,7 +25,6 @@ public static class MauiProgram
 
         builder.Services.AddSingleton<HistoryCollectionViewModel>();
         builder.Services.AddSingleton<SettingsViewModel>();
-        builder.Services.AddTransient<LoadingPopupViewModel>();
 
         builder.Services.AddSingleton<MainPage>();
         builder.Services.AddTransient<HistoryCollectionView>();

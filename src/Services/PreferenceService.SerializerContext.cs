@@ -3,7 +3,6 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Text.Json.Serialization.Metadata;
 using SoundCloudExplode.Tracks;
-using SoundCloudExplode.Users;
 using SpotifyExplode.Albums;
 using SpotifyExplode.Artists;
 using SpotifyExplode.Common;

@@ -1,5 +1,6 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using System.Text.Json.Serialization.Metadata;
 using Cogwheel;
 using CommunityToolkit.Mvvm.ComponentModel;
 
@@ -56,9 +57,10 @@ public partial class SettingsService : SettingsBase
     /// </summary>
     private class SerializerContext(JsonSerializerOptions options) : JsonSerializerContext(options)
     {
+        private static readonly DefaultJsonTypeInfoResolver _reflectionResolver = new();
+
         protected override JsonSerializerOptions? GeneratedSerializerOptions => null;
 
-        public override System.Text.Json.Serialization.Metadata.JsonTypeInfo? GetTypeInfo(Type type) =>
-            new System.Text.Json.Serialization.Metadata.DefaultJsonTypeInfoResolver().GetTypeInfo(type, Options);
+        public override JsonTypeInfo? GetTypeInfo(Type type) => _reflectionResolver.GetTypeInfo(type, Options);
     }
 }
