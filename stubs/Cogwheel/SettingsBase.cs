@@ -1,6 +1,6 @@
 // Stand-in for the Cogwheel library (settings kept in a JSON file), written from this app's calls:
-// a settings object is constructed with its file path and serializer context, then loaded, saved
-// or reset; CanPersist false makes the next save write nothing.
+// a settings object is constructed with its file path and serializer context, then loaded and saved;
+// CanPersist false makes the next save write nothing.
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Text.Json.Serialization.Metadata;
@@ -28,14 +28,6 @@ public abstract class SettingsBase
 
     private IEnumerable<JsonPropertyInfo> StoredProperties =>
         TypeInfo.Properties.Where(p => p.Get is not null && p.Set is not null);
-
-    public virtual void Reset()
-    {
-        var defaults = TypeInfo.CreateObject!();
-        foreach (var property in StoredProperties)
-            property.Set!(this, property.Get!(defaults));
-        CanPersist = true;
-    }
 
     public virtual void Save()
     {

@@ -39,12 +39,6 @@ namespace SoundCloudExplode.Tracks
         [JsonPropertyName("url")]
         public string? Url { get; set; }
 
-        [JsonPropertyName("preset")]
-        public string? Preset { get; set; }
-
-        [JsonPropertyName("duration")]
-        public long? Duration { get; set; }
-
         [JsonPropertyName("format")]
         public Format? Format { get; set; }
     }
@@ -83,9 +77,6 @@ namespace SoundCloudExplode.Users
 
         [JsonPropertyName("username")]
         public string? Username { get; set; }
-
-        [JsonPropertyName("avatar_url")]
-        public string? AvatarUrl { get; set; }
     }
 }
 

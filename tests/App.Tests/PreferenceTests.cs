@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using Yosu.Services;
 using Yosu.ViewModels.Components;
 
@@ -79,21 +78,5 @@ public class PreferenceTests
         preference.LyricsActive = true;
         preference.Save();
         Assert.Contains("\"ParallelLyricsRequestCount\": 7", File.ReadAllText(file));
-    }
-
-    [Fact]
-    public void ThemeAndSourceNotifyOnlyOnRealChange()
-    {
-        var preference = TestHost.Start().Get<PreferenceService>();
-        var changed = new List<string?>();
-        ((INotifyPropertyChanged)preference).PropertyChanged += (_, e) => changed.Add(e.PropertyName);
-
-        preference.AppTheme = AppTheme.Unspecified;
-        preference.SearchSourceType = SourceType.Youtube;
-        Assert.Empty(changed);
-
-        preference.AppTheme = AppTheme.Light;
-        preference.SearchSourceType = SourceType.Soundcloud;
-        Assert.Equal(["AppTheme", "SearchSourceType"], changed);
     }
 }

@@ -32,7 +32,7 @@ public static class Samples
         ArtworkUrl = "https://i1.sndcdn.com/artworks-1-large.jpg",
         PermalinkUrl = $"https://soundcloud.com/someone/{title.Replace(' ', '-').ToLowerInvariant()}",
         User = new User { Id = 7, Username = "Sea Sounds" },
-        Media = new Media { Transcodings = [new Transcoding { Url = url, Preset = "mp3_0_0", Format = new Format { Protocol = "progressive", MimeType = "audio/mpeg" } }] },
+        Media = new Media { Transcodings = [new Transcoding { Url = url, Format = new Format { Protocol = "progressive", MimeType = "audio/mpeg" } }] },
         PublisherMetadata = new PublisherMetadata { Id = 9, Urn = "soundcloud:tracks:42", Artist = "Sea Sounds", ContainsMusic = true },
     };
 
