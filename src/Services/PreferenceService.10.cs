@@ -45,10 +45,11 @@ public partial class PreferenceService
 
     private void OnPropertyChanged(object? sender, PropertyChangedEventArgs e)
     {
-        // Any property whose name contains "count" in any letter case, such as a hypothetical
-        // "DownloadCount", turns off persisting for that change. Every other property turns it
-        // back on, so the flag only ever reflects the latest change.
-        CanPersist = !(e.PropertyName?.ToLower().Contains("count") ?? false);
+        // A property named "Count" in any letter case, a tally and not a setting, turns off
+        // persisting for that change. Every other property, settings whose names merely contain
+        // "count" (CountryCode, ParallelLyricsRequestCount) included, turns it back on, so the
+        // flag only ever reflects the latest change.
+        CanPersist = !string.Equals(e.PropertyName, "count", StringComparison.OrdinalIgnoreCase);
         // CanPersist is set before the base call, so the base handler sees the value for this
         // property: this handler is the first one PropertyChanged has.
     }

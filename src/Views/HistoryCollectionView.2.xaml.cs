@@ -40,10 +40,9 @@ public partial class HistoryCollectionView : ContentPage
 		selectAllBehavior.SetBinding(EventToCommandBehavior.CommandProperty, nameof(HistoryCollectionViewModel.SelectOrUnselectAllCommand));
 		SelectAllToggle.Behaviors.Add(selectAllBehavior);
 
-		// The indicator spins while IsBusy is true but is only shown while IsLoading is true, so
-		// both must hold for it to be seen.
+		// The indicator spins and is shown while IsBusy is true, that is while an export or import runs.
 		ExportImportActivityIndicator.SetBinding(ActivityIndicator.IsRunningProperty, nameof(HistoryCollectionViewModel.IsBusy));
-		ExportImportActivityIndicator.SetBinding(IsVisibleProperty, nameof(HistoryCollectionViewModel.IsLoading));
+		ExportImportActivityIndicator.SetBinding(IsVisibleProperty, nameof(HistoryCollectionViewModel.IsBusy));
 
 		RefreshView.SetBinding(RefreshView.CommandProperty, nameof(HistoryCollectionViewModel.RefreshCommand));
 		RefreshView.SetBinding(RefreshView.IsRefreshingProperty, nameof(HistoryCollectionViewModel.IsRefreshing), BindingMode.TwoWay);

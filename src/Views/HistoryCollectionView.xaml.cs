@@ -401,7 +401,7 @@ public partial class HistoryCollectionView : ContentPage
         }
         catch (Exception ex)
         {
-
+            System.Diagnostics.Debug.WriteLine(ex);
         }
         return false;
     }

@@ -22,6 +22,7 @@ public partial class PlaylistCollectionView : ContentPage
     public PlaylistCollectionView(BaseViewModel vm)
 	{
 		InitializeComponent();
+		BindingContext = vm;
 	}
 
     /// <summary>

@@ -136,8 +136,12 @@ public class HistoryPageTests
 
         string? shownWhileExporting = null;
         host.Navigation().ChildAdded += (_, e) => shownWhileExporting ??= (e.Element as Popup)?.GetVisualTreeDescendants().OfType<Label>().Single().Text;
+        var spinnerSeen = false;
+        foreach (var indicator in page.GetVisualTreeDescendants().OfType<ActivityIndicator>())
+            indicator.PropertyChanged += (_, _) => spinnerSeen |= indicator.IsRunning && indicator.IsVisible;
         await RunMenu(page, "Export");
         Assert.Equal("Exporting...", shownWhileExporting);
+        Assert.True(spinnerSeen);
         var exported = Assert.Single(Directory.GetFiles(folder, "History_*.json"));
 
         await RunMenu(page, "Clear All");

@@ -18,6 +18,7 @@ public class PlaylistTests
         var page = Assert.IsType<PlaylistCollectionView>(navigation.CurrentPage);
         Assert.Equal("Road trip", page._playlistListItem.Title);
         Assert.Equal(7, page._parameter);
+        Assert.Same(viewModel, page.BindingContext);
         Assert.Equal("Road trip", page.GetVisualTreeDescendants().OfType<Label>().Single().Text);
         Assert.Equal(Colors.Transparent, navigation.BarBackgroundColor);
     }

@@ -65,18 +65,17 @@ public class PreferenceTests
     }
 
     [Fact]
-    public void ChangeToACountPropertyIsNotSaved()
+    public void SettingsWhoseNamesHoldCountAreSaved()
     {
         var host = TestHost.Start();
         var preference = host.Get<PreferenceService>();
-        var file = Path.Combine(host.AppDataDirectory, "Preferences.json");
 
         preference.ParallelLyricsRequestCount = 7;
+        preference.CountryCode = "NL";
         preference.Save();
-        Assert.False(File.Exists(file));
 
-        preference.LyricsActive = true;
-        preference.Save();
-        Assert.Contains("\"ParallelLyricsRequestCount\": 7", File.ReadAllText(file));
+        var restarted = TestHost.Start(host.AppDataDirectory).Get<PreferenceService>();
+        Assert.Equal(7, restarted.ParallelLyricsRequestCount);
+        Assert.Equal("NL", restarted.CountryCode);
     }
 }
