@@ -23,10 +23,11 @@ public partial class PreferenceService
     public static JsonSerializerOptions SerializerOptions => _serializerContext.Options;
 
     /// <summary>
-    /// The rest of the context whose generated metadata PreferenceService.SourceGen.cs and
-    /// PreferenceService.9.cs hold. The committed metadata serves Format, Media, PublisherMetadata
-    /// and both Track types; every other type resolves by reflection, with the stored fields of
-    /// [UnconfiguredStoredProperty] added and Color and YoutubeExplode's value types kept as strings.
+    /// The rest of the context whose generated metadata PreferenceService.SoundCloudMetadata.cs and
+    /// PreferenceService.SpotifyMetadata.cs hold. The committed metadata serves Format, Media,
+    /// PublisherMetadata and both Track types; every other type resolves by reflection, with the
+    /// stored fields of [UnconfiguredStoredProperty] added and Color and YoutubeExplode's value types
+    /// kept as strings.
     /// </summary>
     private partial class SerializerContext
     {
