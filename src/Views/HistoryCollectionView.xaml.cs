@@ -358,13 +358,13 @@ public partial class HistoryCollectionView : ContentPage
     private CollectionView CollectionView;
     private Label NoContentLabel;
 
-    private static object LoadYoutubeVideoTemplate() => ItemTemplateFactory.Create().CreateContent();
+    private static object LoadYoutubeVideoTemplate() => YoutubeVideoTemplateFactory.Create().CreateContent();
 
-    private static object LoadSoundcloudTrackTemplate() => new TrackItemTemplateHost().LoadDataTemplate();
+    private static object LoadSoundcloudTrackTemplate() => new SoundcloudTrackTemplate().LoadDataTemplate();
 
-    private static object LoadSpotifyTrackTemplate() => new TrackItemTemplateLoader().LoadDataTemplate();
+    private static object LoadSpotifyTrackTemplate() => new SpotifyTrackTemplate().LoadDataTemplate();
 
-    private static object LoadGroupHeaderTemplate() => new HistoryItemTemplate().LoadDataTemplate();
+    private static object LoadGroupHeaderTemplate() => new GroupHeaderTemplate().LoadDataTemplate();
 
     private static object LoadGroupFooterTemplate() => new RecordCountTemplate().LoadDataTemplate();
 

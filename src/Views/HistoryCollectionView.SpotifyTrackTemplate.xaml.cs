@@ -3,7 +3,7 @@ namespace Yosu.Views;
 
 public partial class HistoryCollectionView : ContentPage
 {
-	private sealed partial class TrackItemTemplateLoader
+	private sealed partial class SpotifyTrackTemplate
 	{
 		internal object LoadDataTemplate()
 		{

@@ -3,7 +3,7 @@ namespace Yosu.Views;
 
 public partial class HistoryCollectionView : ContentPage
 {
-	private sealed class HistoryItemTemplate
+	private sealed class GroupHeaderTemplate
 	{
 		/// <summary>
 		/// Each call builds a separate label for one row.

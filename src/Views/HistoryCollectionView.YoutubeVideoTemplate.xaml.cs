@@ -6,7 +6,7 @@ namespace Yosu.Views;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class HistoryCollectionView : ContentPage
 {
-    private sealed class ItemTemplateFactory
+    private sealed class YoutubeVideoTemplateFactory
     {
         /// <summary>
         /// The factory runs per realized entry, so views are never shared.
