@@ -306,42 +306,36 @@ public partial class PreferenceService {
 		}
 
 		private void SpotifyTrackSearchResultSerializeHandler(Utf8JsonWriter writer, TrackSearchResult value) {
-			if ((object)value == null) {
+			if (value == null) {
 				writer.WriteNullValue();
 				return;
 			}
 
 			writer.WriteStartObject();
 			writer.WritePropertyName(PropName_id);
-			TrackIdSerializeHandler(writer, ((Track)value).Id);
-			writer.WriteString(PropName_Url, ((Track)value).Url);
-			writer.WriteString(PropName_name, ((Track)value).Title);
-			writer.WriteNumber(PropName_track_number, ((Track)value).TrackNumber);
-			writer.WriteNumber(PropName_popularity, ((Track)value).Popularity);
+			TrackIdSerializeHandler(writer, value.Id);
+			writer.WriteString(PropName_Url, value.Url);
+			writer.WriteString(PropName_name, value.Title);
+			writer.WriteNumber(PropName_track_number, value.TrackNumber);
+			writer.WriteNumber(PropName_popularity, value.Popularity);
 			writer.WritePropertyName(PropName_available_markets);
-			ListStringSerializeHandler(writer, ((Track)value).AvailableMarkets);
-			writer.WriteNumber(PropName_disc_number, ((Track)value).DiscNumber);
-			writer.WriteNumber(PropName_duration_ms, ((Track)value).DurationMs);
-			writer.WriteBoolean(PropName_explicit, ((Track)value).Explicit);
-			writer.WriteBoolean(PropName_is_local, ((Track)value).IsLocal);
-			writer.WriteString(PropName_preview_url, ((Track)value).PreviewUrl);
+			ListStringSerializeHandler(writer, value.AvailableMarkets);
+			writer.WriteNumber(PropName_disc_number, value.DiscNumber);
+			writer.WriteNumber(PropName_duration_ms, value.DurationMs);
+			writer.WriteBoolean(PropName_explicit, value.Explicit);
+			writer.WriteBoolean(PropName_is_local, value.IsLocal);
+			writer.WriteString(PropName_preview_url, value.PreviewUrl);
 			writer.WritePropertyName(PropName_artists);
-			ListArtistSerializeHandler(writer, ((Track)value).Artists);
+			ListArtistSerializeHandler(writer, value.Artists);
 			writer.WritePropertyName(PropName_album);
-			AlbumSerializeHandler(writer, ((Track)value).Album);
+			AlbumSerializeHandler(writer, value.Album);
 			writer.WritePropertyName(PropName_external_ids);
-			ExternalIdsSerializeHandler(writer, ((Track)value).ExternalIds);
+			ExternalIdsSerializeHandler(writer, value.ExternalIds);
 			writer.WriteEndObject();
 		}
 
 		public JsonTypeInfo<Track> SpotifyTrack {
-			get {
-				object result;
-				if ((result = _SpotifyTrack) == null) {
-					result = (_SpotifyTrack = (JsonTypeInfo<Track>)Options.GetTypeInfo(typeof(Track)));
-				}
-				return (JsonTypeInfo<Track>)result;
-			}
+			get => _SpotifyTrack ??= (JsonTypeInfo<Track>)Options.GetTypeInfo(typeof(Track));
 		}
 
 		private JsonTypeInfo<Track> Create_SpotifyTrack(JsonSerializerOptions options) {
