@@ -152,36 +152,9 @@ public partial class PreferenceService
             // The search result's metadata declares every property on Track itself.
             SpotifyTrackSearchResultPropInit(options);
 
-        private void SpotifyTrackSerializeHandler(Utf8JsonWriter writer, SpotifyTrack value)
-        {
-            if (value is null)
-            {
-                writer.WriteNullValue();
-                return;
-            }
-
-            writer.WriteStartObject();
-            writer.WritePropertyName(PropName_id);
-            TrackIdSerializeHandler(writer, value.Id);
-            writer.WriteString(PropName_Url, value.Url);
-            writer.WriteString(PropName_name, value.Title);
-            writer.WriteNumber(PropName_track_number, value.TrackNumber);
-            writer.WriteNumber(PropName_popularity, value.Popularity);
-            writer.WritePropertyName(PropName_available_markets);
-            ListStringSerializeHandler(writer, value.AvailableMarkets);
-            writer.WriteNumber(PropName_disc_number, value.DiscNumber);
-            writer.WriteNumber(PropName_duration_ms, value.DurationMs);
-            writer.WriteBoolean(PropName_explicit, value.Explicit);
-            writer.WriteBoolean(PropName_is_local, value.IsLocal);
-            writer.WriteString(PropName_preview_url, value.PreviewUrl);
-            writer.WritePropertyName(PropName_artists);
-            ListArtistSerializeHandler(writer, value.Artists);
-            writer.WritePropertyName(PropName_album);
-            AlbumSerializeHandler(writer, value.Album);
-            writer.WritePropertyName(PropName_external_ids);
-            ExternalIdsSerializeHandler(writer, value.ExternalIds);
-            writer.WriteEndObject();
-        }
+        private void SpotifyTrackSerializeHandler(Utf8JsonWriter writer, SpotifyTrack value) =>
+            // The search result's writer takes any Track.
+            SpotifyTrackSearchResultSerializeHandler(writer, value);
 
         private void TrackIdSerializeHandler(Utf8JsonWriter writer, TrackId value) => JsonSerializer.Serialize(writer, value, Options);
 

@@ -305,7 +305,7 @@ public partial class PreferenceService {
 			return array;
 		}
 
-		private void SpotifyTrackSearchResultSerializeHandler(Utf8JsonWriter writer, TrackSearchResult value) {
+		private void SpotifyTrackSearchResultSerializeHandler(Utf8JsonWriter writer, Track value) {
 			if (value == null) {
 				writer.WriteNullValue();
 				return;
